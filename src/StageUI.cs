@@ -189,6 +189,8 @@ public class StageUI : MonoBehaviour {
 
     private void Start()
     {
+        // Resets time scale in case a previous scene left the game paused.
+        Time.timeScale = 1;
         audio = GetComponent<AudioSource>();
         requestgoogleads();
 
