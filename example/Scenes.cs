@@ -21,9 +21,9 @@ public static class Scenes
     // drops a bomb, f a brick that drops a freeze.
     static readonly string[] StageSpecs =
     {
-        ":t:", ":s:", ":S:", "G4::tt", ":M:", ":Sb:", ":Sf:", "S3::ss", ":XSS:", "G2::tttt",
-        ":B:", ":MM:", "S2::ssss", ":Mf:", ":BS:", "G4::SS", ":XMM:", ":Bb:", "S3::MM", ":BM:",
-        ":t:", "G2::SSSS", ":s:", ":BBf:", ":ss:"
+        ":t:", ":s:", ":S:", "G4::tttt", ":M:", ":Sb:", ":Sf:", "S3::ssss", ":XSS:", "G2::tttttttt",
+        ":B:", ":MM:", "S2::ssssssss", ":Mf:", ":BS:", "G4::SSSS", ":XMM:", ":Bb:", "S3::MMMM", ":BM:",
+        ":t:", "G2::SSSSSSSS", ":s:", ":BBf:", ":ss:"
     };
 
     public static void Register()

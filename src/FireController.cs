@@ -150,6 +150,11 @@ public class FireController : MonoBehaviour
         else if (collision.gameObject.CompareTag("BlastBubble"))
         {
             Object.Destroy(collision.gameObject);
+            // The stage is over when the blast bubble was its last bubble.
+            if (!scene.Equals("Frenzy"))
+            {
+                _stageUI.BubblesLeft();
+            }
             Instantiate(particle, transform.position, particle.transform.rotation);
         }
 

@@ -53,24 +53,54 @@ public abstract class Play : IDisposable
         Assert.Equal("Main", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 
-    // Stands under the bubble while it is well above him, fires, and lets the shot fly.
+    // Stands under where the bubble will be when the shot gets there, fires, and lets the shot fly,
+    // until the bubble is hit.
     protected static void Shoot(GameObject bubble)
     {
-        while (bubble && bubble.transform.position.y < -1)
-            Wait(0.02f);
-        if (!bubble)
-            return;
-        var player = The<Player>();
-        player.transform.position = new Vector3(bubble.transform.position.x, player.transform.position.y, 0);
-        player.Fire();
-        Wait(0.4f);
+        for (int tries = 0; bubble && tries < 20 && Time.timeScale > 0; tries++)
+        {
+            float low = System.Math.Min(-1, bubble.GetComponent<BubblesMovement>().JumpHeight - 0.3f);
+            for (int i = 0; i < 300 && bubble && bubble.transform.position.y < low; i++)
+                Wait(0.02f);
+            if (!bubble)
+                return;
+            FireFrom(bubble.transform.position.x + bubble.GetComponent<Rigidbody2D>().velocity.x * (bubble.transform.position.y + 4) / 12);
+        }
     }
 
-    // Pops every bubble of the stage, the last one included.
+    protected static void FireFrom(float x)
+    {
+        var player = The<Player>();
+        player.transform.position = new Vector3(System.Math.Clamp(x, -8.5f, 8.5f), -4, 0);
+        player.Fire();
+        for (int i = 0; i < 60 && GameObject.FindGameObjectWithTag("Fire"); i++)
+            Wait(0.02f);
+    }
+
+    // Pops every bubble of the stage, the last one included, and stops when the next stage comes.
+    // The player dodges every bubble meanwhile, as a perfect player would.
     protected static void Clear()
     {
-        for (int shots = 0; shots < 200 && Bubbles().Length > 0 && Time.timeScale > 0; shots++)
-            Shoot(Bubbles()[0]);
+        string stage = TextOf("Current Stage");
+        for (int shots = 0; shots < 200 && Find("Play Panel") && TextOf("Current Stage") == stage; shots++)
+        {
+            Physics2D.IgnoreLayerCollision(Scenes.BubbleLayer, Scenes.PlayerLayer);
+            Shoot(Bubbles().FirstOrDefault());
+            Wait(0.02f);
+        }
+        Physics2D.IgnoreLayerCollision(Scenes.BubbleLayer, Scenes.PlayerLayer, false);
         Wait(0.04f);
+    }
+
+    // Stands under the lowest bubble until it puts him out.
+    protected static void GetHit()
+    {
+        var player = The<Player>();
+        for (int i = 0; i < 1000 && !Find("Game Over Panel"); i++)
+        {
+            var bubble = Bubbles().OrderBy(b => b.transform.position.y).First();
+            player.transform.position = new Vector3(bubble.transform.position.x, -4, 0);
+            Wait(0.02f);
+        }
     }
 }
