@@ -38,7 +38,9 @@ public class Bomb : MonoBehaviour
         // passes to reach SmallestBubble, which this loop never splits.
         while (GameObject.FindGameObjectWithTag("BigBubble") || GameObject.FindGameObjectWithTag("MediumBubble") || GameObject.FindGameObjectWithTag("SmallBubble") || GameObject.FindGameObjectWithTag("SmallMediumBubble"))
         {
-            _stageUI.StartCoroutine("Bloop");
+            // Frenzy has no StageUI, so the pop sound is played only in a stage.
+            if (_stageUI)
+                _stageUI.StartCoroutine("Bloop");
 
             if (GameObject.FindGameObjectWithTag("BigBubble"))
             {

@@ -82,13 +82,14 @@ public abstract class Play : IDisposable
     protected static void Clear()
     {
         string stage = TextOf("Current Stage");
+        var body = The<Player>().GetComponent<BoxCollider2D>();
+        body.enabled = false;
         for (int shots = 0; shots < 200 && Find("Play Panel") && TextOf("Current Stage") == stage; shots++)
         {
-            Physics2D.IgnoreLayerCollision(Scenes.BubbleLayer, Scenes.PlayerLayer);
             Shoot(Bubbles().FirstOrDefault());
             Wait(0.02f);
         }
-        Physics2D.IgnoreLayerCollision(Scenes.BubbleLayer, Scenes.PlayerLayer, false);
+        body.enabled = true;
         Wait(0.04f);
     }
 

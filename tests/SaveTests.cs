@@ -19,4 +19,31 @@ public class SaveTests : Play
         Assert.Equal(0, game.GetClearedStages());
         Assert.True(game.GetShowTutorial());
     }
+
+    [Fact]
+    public void EachSetterWritesItsFileAndTheGettersReadItBack()
+    {
+        var game = GameManger.Instance;
+        game.UnlockStage(3, true);
+        Assert.Equal(new[] { 0, 3 }, Enumerable.Range(0, 26).Where(i => game.GetStagesUnlockInfo()[i]));
+        game.UnlockStage(3, false);
+        Assert.False(game.GetStagesUnlockInfo()[3]);
+        game.UnlockAllStage();
+        Assert.All(game.GetStagesUnlockInfo(), Assert.True);
+        game.SetAllInOne(12, 345);
+        Assert.Equal(12, game.GetAllInOneInfo("S"));
+        Assert.Equal(345, game.GetAllInOneInfo("T"));
+        Assert.Equal(0, game.GetAllInOneInfo("s"));
+        game.SetFrenzyStage(9);
+        game.SetS(false);
+        game.SetClearedStages(4);
+        game.SetShowtutorial(false);
+        UnityEngine.Host.Reset();
+        game = GameManger.Instance;
+        Assert.Equal(9, game.GetFrenzyInfo());
+        Assert.False(game.GetS());
+        Assert.Equal(4, game.GetClearedStages());
+        Assert.False(game.GetShowTutorial());
+        Assert.Equal(12, game.GetAllInOneInfo("S"));
+    }
 }

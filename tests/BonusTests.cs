@@ -1,0 +1,132 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BonusTests : Play
+{
+    static void PlayStage(int index)
+    {
+        GameManger.Instance.UnlockAllStage();
+        ToMenu();
+        The<MainMenu>().PlayStage(index);
+        Wait(0.04f);
+    }
+
+    // Breaks the stage's brick and returns the bonus it drops.
+    static GameObject BreakBrick(string bonus)
+    {
+        var brick = GameObject.FindGameObjectWithTag("BreakableBrick");
+        var at = brick.transform.position;
+        FireFrom(at.x);
+        var dropped = Find(bonus + "(Clone)");
+        Assert.NotNull(dropped);
+        return dropped;
+    }
+
+    // Walks under the falling bonus until he touches it.
+    static void Pick(GameObject bonus)
+    {
+        var player = The<Player>();
+        for (int i = 0; i < 100 && bonus.GetComponent<SpriteRenderer>().enabled && bonus.GetComponent<SpriteRenderer>().sortingOrder == 0; i++)
+        {
+            player.transform.position = new Vector3(bonus.transform.position.x, -4, 0);
+            Wait(0.02f);
+        }
+    }
+
+    [Fact]
+    public void BombSplitsEveryBubbleStepByStep()
+    {
+        PlayStage(5);
+        Physics2D.IgnoreLayerCollision(Scenes.BubbleLayer, Scenes.PlayerLayer);
+        var bomb = BreakBrick("Bomb");
+        Pick(bomb);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("SmallMediumBubble").Length);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("SmallBubble"));
+        Wait(0.22f);
+        Assert.Equal(4, GameObject.FindGameObjectsWithTag("SmallestBubble").Length);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("SmallMediumBubble"));
+        Wait(0.22f);
+        Assert.False(bomb);
+        Assert.Equal(4, GameObject.FindGameObjectsWithTag("SmallestBubble").Length);
+        Host.Load("Frenzy");
+        Physics2D.IgnoreLayerCollision(Scenes.BubbleLayer, Scenes.PlayerLayer);
+        Wait(0.04f);
+        Object.Instantiate(The<SpawnManager>().Bonuses[1], The<Player>().transform.position, Quaternion.identity);
+        Wait(2);
+        Assert.NotEmpty(GameObject.FindGameObjectsWithTag("SmallestBubble"));
+    }
+
+    [Fact]
+    public void FreezeStopsBubblesAndTheCountdownForTenSeconds()
+    {
+        PlayStage(6);
+        Pick(BreakBrick("Freeze"));
+        var bubble = Bubbles().Single();
+        var at = bubble.transform.position;
+        string timer = TextOf("Level Timer");
+        Wait(3);
+        Assert.Equal(at, bubble.transform.position);
+        Assert.Equal(timer, TextOf("Level Timer"));
+        Assert.Equal("7", TextOf("Time Bonus"));
+        Wait(7.1f);
+        Assert.Null(Find("Freeze(Clone)"));
+        Wait(1);
+        Assert.NotEqual(at, bubble.transform.position);
+        Assert.NotEqual(timer, TextOf("Level Timer"));
+    }
+
+    [Fact]
+    public void FreezeInFrenzyStopsBubblesAndTheSpawning()
+    {
+        ToMenu();
+        The<MainMenu>().PlayFrenzy();
+        Wait(0.1f);
+        var bubble = Bubbles().Single();
+        var player = The<Player>();
+        Object.Instantiate(The<SpawnManager>().Bonuses[2], player.transform.position, Quaternion.identity);
+        Wait(0.04f);
+        var at = bubble.transform.position;
+        Wait(5);
+        Assert.Equal(at, bubble.transform.position);
+        Assert.Single(Bubbles());
+        Assert.Equal("5", TextOf("Timer"));
+        Wait(5.2f);
+        Assert.NotEqual(at, bubble.transform.position);
+        Assert.Equal(2, Bubbles().Length);
+    }
+
+    [Fact]
+    public void AnUnpickedBonusBouncesAndGoesAfterFiveSeconds()
+    {
+        PlayStage(13);
+        var bonus = BreakBrick("Freeze");
+        The<Player>().transform.position = new Vector3(-8, -4, 0);
+        bool bounced = false;
+        for (int i = 0; i < 200; i++)
+        {
+            Wait(0.02f);
+            bounced |= bonus && bonus.GetComponent<Rigidbody2D>().velocity.y > 0 && bonus.transform.position.y < 0;
+        }
+        Assert.True(bounced);
+        Assert.True(bonus);
+        Wait(1.2f);
+        Assert.False(bonus);
+    }
+
+    [Fact]
+    public void TheShockFlameClearsTheBubblesItTouches()
+    {
+        PlayStage(8);
+        Physics2D.IgnoreLayerCollision(Scenes.BubbleLayer, Scenes.PlayerLayer);
+        Shoot(GameObject.FindGameObjectWithTag("BlastBubble"));
+        var flame = Find("Shock Flame(Clone)");
+        Assert.NotNull(flame);
+        var bubble = GameObject.FindGameObjectWithTag("SmallBubble");
+        bubble.transform.position = flame.transform.position;
+        Wait(0.04f);
+        Assert.False(bubble);
+        Wait(1);
+        Assert.False(flame);
+    }
+}
