@@ -103,7 +103,9 @@ public static class Scenes
         ui.Level = Add<Slider>("Level", ui.PlayPanel);
         ui.Level.maxValue = 100;
         ui.CurrentLevelText = Add<Text>("Current Level", ui.PlayPanel);
+        ui.CurrentLevelText.text = "Level : 1/25";
         ui.RemainingLifesText = Add<Text>("Remaining Lifes", ui.PlayPanel);
+        ui.RemainingLifesText.text = "*1";
         ui.TimerText = Add<Text>("Timer", ui.PlayPanel);
         ui.TimerText.enabled = false;
         ui.GameOverPanel = Panel("Game Over Panel", false);
