@@ -139,6 +139,7 @@ public static class Scenes
         var root = Prefab("Stage " + (index + 1));
         root.AddComponent<LevelTimer>();
         var spec = StageSpecs[index].Split(':');
+        // A single piece stands at x 3; stage 1's bubble bounces there in place.
         for (int i = 0; i < spec[1].Length; i++)
         {
             float x = spec[1].Length == 1 ? 3 : -6 + 12f * i / (spec[1].Length - 1);

@@ -10,9 +10,7 @@ public class AdsAndLinksTests : Play
     [Fact]
     public void AdsAreCalledAtTheirMoments()
     {
-        ToMenu();
-        The<MainMenu>().PlayStage(0);
-        Wait(0.04f);
+        PlayStage(0);
         Assert.Equal(1, Count("Advertisement.Initialize YOUR_UNITY_ADS_GAME_ID"));
         Assert.Equal(1, Count("BannerView.Hide"));
         The<StageUI>().OnPausePressed();
@@ -35,9 +33,7 @@ public class AdsAndLinksTests : Play
     [Fact]
     public void ShareSendsTheIntentAndTheStoreLinksOpen()
     {
-        ToMenu();
-        The<MainMenu>().PlayStage(0);
-        Wait(0.04f);
+        PlayStage(0);
         var stage = The<StageUI>();
         stage.ShareMe();
         stage.StoreLink();

@@ -4,14 +4,6 @@ using Xunit;
 
 public class BonusTests : Play
 {
-    static void PlayStage(int index)
-    {
-        GameManger.Instance.UnlockAllStage();
-        ToMenu();
-        The<MainMenu>().PlayStage(index);
-        Wait(0.04f);
-    }
-
     // Breaks the stage's brick and returns the bonus it drops.
     static GameObject BreakBrick(string bonus)
     {

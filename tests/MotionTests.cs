@@ -7,10 +7,7 @@ public class MotionTests : Play
     // Stage 11 holds one Big bubble (JumpHeight 4), let go at y 2.
     static GameObject BigBubble()
     {
-        GameManger.Instance.UnlockAllStage();
-        ToMenu();
-        The<MainMenu>().PlayStage(10);
-        Wait(0.04f);
+        PlayStage(10);
         return GameObject.FindGameObjectWithTag("BigBubble");
     }
 

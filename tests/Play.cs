@@ -53,6 +53,15 @@ public abstract class Play : IDisposable
         Assert.Equal("Main", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 
+    // Picks a stage from the menu, all stages unlocked.
+    protected static void PlayStage(int index)
+    {
+        GameManger.Instance.UnlockAllStage();
+        ToMenu();
+        The<MainMenu>().PlayStage(index);
+        Wait(0.04f);
+    }
+
     // Stands under where the bubble will be when the shot gets there, fires, and lets the shot fly,
     // until the bubble is hit.
     protected static void Shoot(GameObject bubble)

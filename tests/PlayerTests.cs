@@ -6,9 +6,7 @@ public class PlayerTests : Play
     [Fact]
     public void PlayerWalksFiresIsPutOutAndContinuesAfterAVideo()
     {
-        ToMenu();
-        The<MainMenu>().PlayStage(0);
-        Wait(0.04f);
+        PlayStage(0);
         var player = The<Player>();
         player.MoveLeft();
         Wait(0.5f);

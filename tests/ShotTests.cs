@@ -4,14 +4,6 @@ using Xunit;
 
 public class ShotTests : Play
 {
-    static void PlayStage(int index)
-    {
-        GameManger.Instance.UnlockAllStage();
-        ToMenu();
-        The<MainMenu>().PlayStage(index);
-        Wait(0.04f);
-    }
-
     [Fact]
     public void ShotSplitsEachSizeIntoTheNextAndPopsTheSmallest()
     {
