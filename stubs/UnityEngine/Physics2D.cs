@@ -80,6 +80,7 @@ namespace UnityEngine
                 body.transform.position += (Vector3)(body.velocity * step);
             }
             var boxes = live.SelectMany(o => o.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
+            var moves = boxes.Select(Moves).ToList();
             var now = new HashSet<(int, int)>();
             var enters = new List<(BoxCollider2D, BoxCollider2D, Vector2)>();
             for (int i = 0; i < boxes.Count; i++)
@@ -87,7 +88,7 @@ namespace UnityEngine
                 {
                     BoxCollider2D a = boxes[i], b = boxes[j];
                     var key = Key(a.id, b.id);
-                    if (!(Moves(a) || Moves(b)) || ignoredLayers.Contains(Key(a.gameObject.layer, b.gameObject.layer)) || ignoredPairs.Contains(key))
+                    if (!(moves[i] || moves[j]) || ignoredLayers.Contains(Key(a.gameObject.layer, b.gameObject.layer)) || ignoredPairs.Contains(key))
                         continue;
                     Vector2 pa = a.transform.position, pb = b.transform.position, d = pa - pb;
                     float ox = (Half(a).x + Half(b).x) - Math.Abs(d.x), oy = (Half(a).y + Half(b).y) - Math.Abs(d.y);
