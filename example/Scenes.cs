@@ -62,27 +62,13 @@ public static class Scenes
         go.AddComponent<AudioSource>();
         var ui = go.AddComponent<StageUI>();
         ui.Stages = Enumerable.Range(0, StageSpecs.Length).Select(i => StagePrefab(i, p)).ToArray();
-        ui.MasterMusic = new AudioMixer { name = "Master Mixer" };
-        ui.SoundOn = new Sprite { name = "Sound On" };
-        ui.SoundOff = new Sprite { name = "Sound Off" };
-        ui.PlayPanel = Panel("Play Panel", true);
-        ui.FireText = Panel("Fire Text", false, ui.PlayPanel);
-        ui.Leftbtn = Btn("Left Button", ui.PlayPanel);
-        ui.Rightbtn = Btn("Right Button", ui.PlayPanel);
-        ui.Sound = Btn("Sound Button", ui.PlayPanel);
+        Controls(ui);
         ui.LevelTimer = Add<Text>("Level Timer", ui.PlayPanel);
         ui.TimeBonus = Add<Text>("Time Bonus", ui.PlayPanel);
         ui.TimeBonus.enabled = false;
         ui.CurrentStage = Add<Text>("Current Stage", ui.PlayPanel);
-        ui.GameOverPanel = Panel("Game Over Panel", false);
-        ui.ResumeButton = Panel("Resume Button", false, ui.GameOverPanel);
-        ui.GameCompletePanel = Panel("Game Complete Panel", false);
+        Panels(ui);
         ui.NextButton = Panel("Next Button", true, ui.GameCompletePanel);
-        ui.PausePanel = Panel("Pause Panel", false);
-        ui.RewardedOrNotPanel = Panel("Rewarded Or Not Panel", false);
-        ui.RewardedImage = Panel("Rewarded Image", false, ui.RewardedOrNotPanel);
-        ui.NotRewardedImage = Panel("Not Rewarded Image", false, ui.RewardedOrNotPanel);
-        ui.AdResponseText = Add<Text>("Ad Response Text", ui.RewardedOrNotPanel).gameObject;
         PlayArea(p);
     }
 
@@ -92,14 +78,7 @@ public static class Scenes
         var go = new GameObject("Frenzy UI") { tag = "FrenzyUI" };
         go.AddComponent<AudioSource>();
         var ui = go.AddComponent<FrenzyUI>();
-        ui.MasterMusic = new AudioMixer { name = "Master Mixer" };
-        ui.SoundOn = new Sprite { name = "Sound On" };
-        ui.SoundOff = new Sprite { name = "Sound Off" };
-        ui.PlayPanel = Panel("Play Panel", true);
-        ui.FireText = Panel("Fire Text", false, ui.PlayPanel);
-        ui.Leftbtn = Btn("Left Button", ui.PlayPanel);
-        ui.Rightbtn = Btn("Right Button", ui.PlayPanel);
-        ui.Sound = Btn("Sound Button", ui.PlayPanel);
+        Controls(ui);
         ui.Level = Add<Slider>("Level", ui.PlayPanel);
         ui.Level.maxValue = 100;
         ui.CurrentLevelText = Add<Text>("Current Level", ui.PlayPanel);
@@ -108,18 +87,37 @@ public static class Scenes
         ui.RemainingLifesText.text = "*1";
         ui.TimerText = Add<Text>("Timer", ui.PlayPanel);
         ui.TimerText.enabled = false;
-        ui.GameOverPanel = Panel("Game Over Panel", false);
-        ui.ResumeButton = Panel("Resume Button", false, ui.GameOverPanel);
-        ui.GameCompletePanel = Panel("Game Complete Panel", false);
-        ui.PausePanel = Panel("Pause Panel", false);
-        ui.RewardedOrNotPanel = Panel("Rewarded Or Not Panel", false);
-        ui.RewardedImage = Panel("Rewarded Image", false, ui.RewardedOrNotPanel);
-        ui.NotRewardedImage = Panel("Not Rewarded Image", false, ui.RewardedOrNotPanel);
-        ui.AdResponseText = Add<Text>("Ad Response Text", ui.RewardedOrNotPanel).gameObject;
+        Panels(ui);
         var spawn = new GameObject("Spawn Manager").AddComponent<SpawnManager>();
         spawn.Bubbles = p.Bubbles.Take(3).ToArray();
         spawn.Bonuses = new[] { p.Life, p.Bomb, p.Freeze };
         PlayArea(p);
+    }
+
+    // The sound controls and move buttons on the play panel, which StageUI and FrenzyUI both have.
+    static void Controls(dynamic ui)
+    {
+        ui.MasterMusic = new AudioMixer { name = "Master Mixer" };
+        ui.SoundOn = new Sprite { name = "Sound On" };
+        ui.SoundOff = new Sprite { name = "Sound Off" };
+        GameObject play = ui.PlayPanel = Panel("Play Panel", true);
+        ui.FireText = Panel("Fire Text", false, play);
+        ui.Leftbtn = Btn("Left Button", play);
+        ui.Rightbtn = Btn("Right Button", play);
+        ui.Sound = Btn("Sound Button", play);
+    }
+
+    // The hidden panels that StageUI and FrenzyUI both have.
+    static void Panels(dynamic ui)
+    {
+        GameObject over = ui.GameOverPanel = Panel("Game Over Panel", false);
+        ui.ResumeButton = Panel("Resume Button", false, over);
+        ui.GameCompletePanel = Panel("Game Complete Panel", false);
+        ui.PausePanel = Panel("Pause Panel", false);
+        GameObject reward = ui.RewardedOrNotPanel = Panel("Rewarded Or Not Panel", false);
+        ui.RewardedImage = Panel("Rewarded Image", false, reward);
+        ui.NotRewardedImage = Panel("Not Rewarded Image", false, reward);
+        ui.AdResponseText = Add<Text>("Ad Response Text", reward).gameObject;
     }
 
     // The player, floor, walls and ceiling.
