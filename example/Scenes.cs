@@ -36,7 +36,7 @@ public static class Scenes
         Physics2D.IgnoreLayerCollision(BonusLayer, BonusLayer);
         Physics2D.IgnoreLayerCollision(BonusLayer, FlameLayer);
         Host.Register("Loading", Loading);
-        Host.Register("Main", () => new GameObject("Main Menu").AddComponent<MainMenu>());
+        Host.Register("Main", Menu);
         Host.Register("Stage", Stage);
         Host.Register("Frenzy", Frenzy);
     }
@@ -53,6 +53,13 @@ public static class Scenes
         loading._Music = Prefab("Music");
         loading._Music.AddComponent<AudioSource>();
         loading._Music.AddComponent<SoundManager>().MasterMusic = new AudioMixer { name = "Master Mixer" };
+    }
+
+    static void Menu()
+    {
+        var menu = new GameObject("Main Menu").AddComponent<MainMenu>();
+        menu.AllInOneShotRecordText = Add<Text>("All In One Shot Record", null);
+        menu.FrenzyRecordText = Add<Text>("Frenzy Record", null);
     }
 
     static void Stage()

@@ -1,11 +1,22 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 /// <summary>
-/// The main menu: plays one unlocked stage, all stages in one shot, or frenzy.
+/// The main menu: plays one unlocked stage, all stages in one shot, or frenzy, and shows the
+/// saved records of the all-stages run and of frenzy.
 /// </summary>
 public class MainMenu : MonoBehaviour
 {
+	public Text AllInOneShotRecordText;
+	public Text FrenzyRecordText;
+
+	void Start()
+	{
+		AllInOneShotRecordText.text = "Level : " + GameManger.Instance.GetAllInOneInfo("S") + " Time : " + GameManger.Instance.GetAllInOneInfo("T") + " s";
+		FrenzyRecordText.text = "Level : " + GameManger.Instance.GetFrenzyInfo();
+	}
+
 	// Stage button: stageno is 0-based, and a locked stage is refused
 	public void PlayStage(int stageno)
 	{

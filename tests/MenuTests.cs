@@ -24,9 +24,15 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void MainMenuPlaysUnlockedStagesTheRunAndFrenzy()
+    public void MainMenuShowsTheRecordsAndPlaysUnlockedStagesTheRunAndFrenzy()
     {
         ToMenu();
+        GameManger.Instance.SetAllInOne(4, 37);
+        GameManger.Instance.SetFrenzyStage(6);
+        Host.Load("Main");
+        Wait(0.02f);
+        Assert.Equal("Level : 4 Time : 37 s", TextOf("All In One Shot Record"));
+        Assert.Equal("Level : 6", TextOf("Frenzy Record"));
         var menu = The<MainMenu>();
         menu.PlayStage(1);
         Wait(0.02f);
