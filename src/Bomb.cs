@@ -11,6 +11,7 @@ public class Bomb : MonoBehaviour
     GameObject newBubble;
     GameObject[] bigb;
     private StageUI _stageUI;
+    private bool splitting;
 
     private void Awake()
     {
@@ -19,11 +20,11 @@ public class Bomb : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        if (collision.gameObject.CompareTag("Fire") || collision.gameObject.CompareTag("Player"))
+        if (!splitting && (collision.gameObject.CompareTag("Fire") || collision.gameObject.CompareTag("Player")))
         {
+            // Only the first hit, by any shot or the player, starts Split.
+            splitting = true;
             GetComponent<SpriteRenderer>().sortingOrder = -1;
-            // Ignoring further contact with the same collider keeps a second hit from starting
-            // Split twice.
             Physics2D.IgnoreCollision(GetComponent<Collider2D>(), collision.collider);
             // Stops the five-second despawn timer so the bomb survives for the whole split loop;
             // the coroutine is stopped by name, so renaming Life breaks this.

@@ -62,10 +62,10 @@ public class BubblesMovement : MonoBehaviour
         if (Col.normal.y < 0)
         {
             // On a ceiling hit the bubble is sent downward; a near-zero vertical speed is replaced
-            // by 1 so it does not stick.
+            // by -1 so it does not stick.
             if (Mathf.Abs(Vel_in.y) < 1)
             {
-                GetComponent<Rigidbody2D>().velocity = new Vector2(GetComponent<Rigidbody2D>().velocity.x, 1);
+                GetComponent<Rigidbody2D>().velocity = new Vector2(GetComponent<Rigidbody2D>().velocity.x, -1);
             }
             else
             {

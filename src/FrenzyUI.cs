@@ -87,16 +87,20 @@ public class FrenzyUI : MonoBehaviour
 
     void requestgoogleads()
     {
-        banner = new BannerView(googlebanneradid, AdSize.SmartBanner, AdPosition.Top);
+        // The scene keeps one banner; later calls only load a new interstitial.
+        if (banner == null)
+        {
+            banner = new BannerView(googlebanneradid, AdSize.SmartBanner, AdPosition.Top);
 
-        AdRequest request = new AdRequest.Builder().Build();
-        banner.LoadAd(request);
+            AdRequest request = new AdRequest.Builder().Build();
+            banner.LoadAd(request);
+
+            // Show followed by Hide leaves the banner loaded but hidden until a menu needs it.
+            banner.Show();
+            banner.Hide();
+        }
 
         interstitial = new InterstitialAd(googleinterstitialadid);
-
-        // Show followed by Hide leaves the banner loaded but hidden until a menu needs it.
-        banner.Show();
-        banner.Hide();
 
         AdRequest interstitialadrequest = new AdRequest.Builder().Build();
         interstitial.LoadAd(interstitialadrequest);
@@ -144,6 +148,13 @@ public class FrenzyUI : MonoBehaviour
         SceneManager.LoadScene(_levelname);
     }
 
+    // The banner is the scene's own, so it goes with it.
+    private void OnDestroy()
+    {
+        if (banner != null)
+            banner.Destroy();
+    }
+
     public void CloseByTypeMyName(string _name)
     {
         banner.Hide();
@@ -169,10 +180,10 @@ public class FrenzyUI : MonoBehaviour
 
         if (interstitial.IsLoaded())
         {
+            // The shown interstitial is destroyed once closed, and a new one is requested.
+            InterstitialAd shown = interstitial;
+            shown.OnAdClosed += (sender, args) => shown.Destroy();
             interstitial.Show();
-            // The shown interstitial is destroyed and ads requested again, which also creates a
-            // new banner object.
-            interstitial.Destroy();
             requestgoogleads();
         }
         else

@@ -46,9 +46,7 @@ public class GameLoading : MonoBehaviour
 		// Loading And Incrementing Slider By 1%
 		for (int i = 0; i <= 100; i++)
 		{
-			// The slider goes up by the loop index, not by one, so after i = 14 the sum is already
-			// 105 and the bar sits at its maximum for the rest of the loop.
-			LoadingSlider.value = LoadingSlider.value + i;
+			LoadingSlider.value = LoadingSlider.value + 1;
 			Loadingtext.text = LoadingSlider.value.ToString() + "%";
 			
 			// Show Ad If User Chose Google AdMod On Splash Ad Selection

@@ -206,15 +206,19 @@ public class StageUI : MonoBehaviour {
     }
 
     /// <summary>
-    /// Makes a new banner and interstitial on each call. OnGameOver calls it again so a fresh
-    /// interstitial is loaded. The banner is shown then hidden so it stays loaded but off screen.
+    /// Makes the scene's one banner on the first call and a new interstitial on each call. OnGameOver
+    /// calls it again so a fresh interstitial is loaded. The banner is shown then hidden so it stays
+    /// loaded but off screen.
     /// </summary>
     private void requestgoogleads() {
-        banner = new BannerView(googlebanneradid, AdSize.SmartBanner, AdPosition.Top);
-        AdRequest request = new AdRequest.Builder().Build();
-        banner.LoadAd(request);
-        banner.Show();
-        banner.Hide();
+        if (banner == null)
+        {
+            banner = new BannerView(googlebanneradid, AdSize.SmartBanner, AdPosition.Top);
+            AdRequest request = new AdRequest.Builder().Build();
+            banner.LoadAd(request);
+            banner.Show();
+            banner.Hide();
+        }
 
         interstitial = new InterstitialAd(googleinterstitialadid);
         AdRequest requestForInters = new AdRequest.Builder().Build();
@@ -338,6 +342,13 @@ public class StageUI : MonoBehaviour {
         SceneManager.LoadScene(_levelname);    
     }
 
+    // The banner is the scene's own, so it goes with it.
+    private void OnDestroy()
+    {
+        if (banner != null)
+            banner.Destroy();
+    }
+
     public void PlayNext() {
         banner.Hide();
         Debug.Log("asdfgh");
@@ -378,12 +389,13 @@ public class StageUI : MonoBehaviour {
             Time.timeScale = 0f;
         }
         banner.Show();
-        // An interstitial is single-use, so after showing it is destroyed and a new one requested.
+        // An interstitial is single-use, so once closed it is destroyed, and a new one is requested.
         // Without a loaded one, Unity Ads is shown instead.
         if (interstitial.IsLoaded())
         {
+            InterstitialAd shown = interstitial;
+            shown.OnAdClosed += (sender, args) => shown.Destroy();
             interstitial.Show();
-            interstitial.Destroy();
             requestgoogleads();
         }
         else

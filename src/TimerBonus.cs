@@ -17,6 +17,7 @@ public class TimerBonus : MonoBehaviour {
     public static float _timer=10f;
     private string scenename;
     private static bool IsTimerOn;
+    private bool runsTimer;
 
     private void Awake()
     {
@@ -59,6 +60,7 @@ public class TimerBonus : MonoBehaviour {
 
     IEnumerator StartTimer() {
         IsTimerOn = true;
+        runsTimer = true;
 
         BubblesMovement[] BubblesArray = (BubblesMovement[])FindObjectsOfType(typeof(BubblesMovement));
         foreach (BubblesMovement Bubble in BubblesArray)
@@ -103,7 +105,9 @@ public class TimerBonus : MonoBehaviour {
                     _timer = 0;
                 }
             }
-            _tempStageUi.StartCoroutine("LevelTime");
+            // The all-stages run counts its time up and has no countdown to restart.
+            if (GameManger.AllInOneShot == false)
+                _tempStageUi.StartCoroutine("LevelTime");
             _tempStageUi.TimeBonus.enabled = false;
             _tempStageUi.Bubblekinematic = false;
         }
@@ -124,5 +128,18 @@ public class TimerBonus : MonoBehaviour {
         // Cleared before Destroy so the next pickup starts a fresh freeze.
         IsTimerOn = false;
         Destroy(gameObject);
+    }
+
+    /// <summary>
+    /// A freeze cut short, when its scene goes, is ended too: the flag is cleared and the player
+    /// and the bubbles collide again.
+    /// </summary>
+    private void OnDestroy()
+    {
+        if (runsTimer)
+        {
+            IsTimerOn = false;
+            Physics2D.IgnoreLayerCollision(10, 9, false);
+        }
     }
 }

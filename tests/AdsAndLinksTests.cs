@@ -18,8 +18,12 @@ public class AdsAndLinksTests : Play
         The<StageUI>().CloseByTypeMyName("PausePanel");
         GetHit();
         Assert.Equal(1, Count("InterstitialAd.Show"));
+        // The shown interstitial goes once it is closed, and the scene keeps its one banner.
+        Assert.Equal(0, Count("InterstitialAd.Destroy"));
+        Wait(0.02f);
+        Assert.Equal(1, Count("InterstitialAd closed"));
         Assert.Equal(1, Count("InterstitialAd.Destroy"));
-        Assert.Equal(2, Count("BannerView YOUR_ADMOB_BANNER_AD_UNIT_ID Top"));
+        Assert.Equal(1, Count("BannerView YOUR_ADMOB_BANNER_AD_UNIT_ID Top"));
         The<StageUI>().OnGameComplete();
         Assert.Equal(1, Count("StartApp.showAd"));
         The<StageUI>().LoadLevel("Frenzy");
@@ -28,6 +32,14 @@ public class AdsAndLinksTests : Play
         Assert.Equal(2, Count("StartApp.showAd"));
         The<FrenzyUI>().OnGameOver();
         Assert.Equal(2, Count("InterstitialAd.Show"));
+        Wait(0.02f);
+        Assert.Equal(2, Count("InterstitialAd closed"));
+        Assert.Equal(2, Count("InterstitialAd.Destroy"));
+        // Each scene's banner goes with the scene.
+        The<FrenzyUI>().LoadLevel("Main");
+        Wait(0.04f);
+        Assert.Equal(2, Count("BannerView YOUR_ADMOB_BANNER_AD_UNIT_ID Top"));
+        Assert.Equal(2, Count("BannerView.Destroy"));
     }
 
     [Fact]

@@ -25,6 +25,15 @@ public class AllStagesTests : Play
         for (int stage = 2; stage <= 25; stage++)
         {
             Assert.Equal("Level : " + stage + "/25", TextOf("Current Stage"));
+            if (stage == 7)
+            {
+                // After a freeze the elapsed time still counts up.
+                Pick(BreakBrick("Freeze"));
+                Wait(10.5f);
+                int elapsed = int.Parse(TextOf("Level Timer").Substring(2));
+                Wait(2);
+                Assert.Equal(": " + (elapsed + 2), TextOf("Level Timer"));
+            }
             Clear();
         }
         Assert.NotNull(Find("Game Complete Panel"));

@@ -4,28 +4,6 @@ using Xunit;
 
 public class BonusTests : Play
 {
-    // Breaks the stage's brick and returns the bonus it drops.
-    static GameObject BreakBrick(string bonus)
-    {
-        var brick = GameObject.FindGameObjectWithTag("BreakableBrick");
-        var at = brick.transform.position;
-        FireFrom(at.x);
-        var dropped = Find(bonus + "(Clone)");
-        Assert.NotNull(dropped);
-        return dropped;
-    }
-
-    // Walks under the falling bonus until he touches it.
-    static void Pick(GameObject bonus)
-    {
-        var player = The<Player>();
-        for (int i = 0; i < 100 && bonus.GetComponent<SpriteRenderer>().enabled && bonus.GetComponent<SpriteRenderer>().sortingOrder == 0; i++)
-        {
-            player.transform.position = new Vector3(bonus.transform.position.x, -4, 0);
-            Wait(0.02f);
-        }
-    }
-
     [Fact]
     public void BombSplitsEveryBubbleStepByStep()
     {
@@ -35,6 +13,10 @@ public class BonusTests : Play
         Pick(bomb);
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("SmallMediumBubble").Length);
         Assert.Empty(GameObject.FindGameObjectsWithTag("SmallBubble"));
+        // A shot that hits the bomb as well starts no second pass.
+        The<Player>().Fire();
+        Wait(0.04f);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("SmallMediumBubble").Length);
         Wait(0.22f);
         Assert.Equal(4, GameObject.FindGameObjectsWithTag("SmallestBubble").Length);
         Assert.Empty(GameObject.FindGameObjectsWithTag("SmallMediumBubble"));
@@ -53,6 +35,16 @@ public class BonusTests : Play
     public void FreezeStopsBubblesAndTheCountdownForTenSeconds()
     {
         PlayStage(6);
+        // A freeze cut short by leaving the stage ends with it: bubbles hit the player again and
+        // the next pickup freezes anew.
+        Pick(BreakBrick("Freeze"));
+        Wait(1);
+        The<StageUI>().LoadLevel("Stage");
+        Wait(0.04f);
+        GetHit();
+        Assert.NotNull(Find("Game Over Panel"));
+        The<StageUI>().LoadLevel("Stage");
+        Wait(0.04f);
         Pick(BreakBrick("Freeze"));
         var bubble = Bubbles().Single();
         var at = bubble.transform.position;

@@ -11,12 +11,14 @@ public class MenuTests : Play
     {
         Host.Load("Loading");
         Wait(3);
+        Assert.Equal("50%", TextOf("Loading Text"));
+        Wait(3);
         Assert.Equal("100%", TextOf("Loading Text"));
         Assert.Equal("Loading", SceneManager.GetActiveScene().name);
         Assert.Contains("Ads StartApp.init", Log.ToString());
         Assert.Contains("Ads StartApp.showSplash", Log.ToString());
         Assert.Contains("Ads InterstitialAd.LoadAd", Log.ToString());
-        Wait(3.5f);
+        Wait(0.5f);
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
         Assert.Single(Host.Live(), o => o.name == "GameManager");
         Assert.Single(Host.Live(), o => o.name == "Music(Clone)");

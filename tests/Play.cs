@@ -86,6 +86,28 @@ public abstract class Play : IDisposable
             Wait(0.02f);
     }
 
+    // Breaks the stage's brick and returns the bonus it drops.
+    protected static GameObject BreakBrick(string bonus)
+    {
+        var brick = GameObject.FindGameObjectWithTag("BreakableBrick");
+        var at = brick.transform.position;
+        FireFrom(at.x);
+        var dropped = Find(bonus + "(Clone)");
+        Assert.NotNull(dropped);
+        return dropped;
+    }
+
+    // Walks under the falling bonus until he touches it.
+    protected static void Pick(GameObject bonus)
+    {
+        var player = The<Player>();
+        for (int i = 0; i < 100 && bonus.GetComponent<SpriteRenderer>().enabled && bonus.GetComponent<SpriteRenderer>().sortingOrder == 0; i++)
+        {
+            player.transform.position = new Vector3(bonus.transform.position.x, -4, 0);
+            Wait(0.02f);
+        }
+    }
+
     // Pops every bubble of the stage, the last one included, and stops when the next stage comes.
     // The player dodges every bubble meanwhile, as a perfect player would.
     protected static void Clear()
