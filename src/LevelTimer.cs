@@ -3,7 +3,7 @@ using UnityEngine;
 public class LevelTimer : MonoBehaviour
 {
 	// static instence of stage rules
-	private StageUI tempStageUI;
+	private StageUI stageUI;
 	
 	// Wait Time
 	public int _LevelTime = 100;
@@ -14,10 +14,10 @@ public class LevelTimer : MonoBehaviour
 	void Awake()
 	{
 		// find instence of StageUI Class
-		tempStageUI = (StageUI)FindObjectOfType(typeof(StageUI));
+		stageUI = (StageUI)FindObjectOfType(typeof(StageUI));
 		
 		// enabling timer count down
-		tempStageUI.LevelTimer.enabled = true;
+		stageUI.LevelTimer.enabled = true;
 	}
 	
 	void Start ()

@@ -33,8 +33,8 @@ public class StageUI : MonoBehaviour {
     [HideInInspector]
     public bool Bubblekinematic;
     private AudioSource audio;
-    private GameObject Tempallinonestage;
-    private bool HashToWait;
+    private GameObject AllInOneShotStage;
+    private bool HasToCheckBubbles;
     public Button Sound;
     public Sprite SoundOn, SoundOff;
 
@@ -171,7 +171,7 @@ public class StageUI : MonoBehaviour {
         {
             // The all-levels run always starts at the first stage. The instance is kept so it can
             // be replaced once cleared.
-            Tempallinonestage = Instantiate(Stages[AllInOneShotCurrentStage-1]);
+            AllInOneShotStage = Instantiate(Stages[AllInOneShotCurrentStage-1]);
             StartCoroutine("AllInOneShotTotalLevelTime");
             CurrentStage.text = "Level : " + AllInOneShotCurrentStage.ToString("0")+"/25";
         }
@@ -240,12 +240,12 @@ public class StageUI : MonoBehaviour {
     }
 
     /// <summary>
-    /// The tag searches run only after BubblesLeft sets HashToWait, not every frame. The flag is
-    /// cleared whether bubbles remain or not.
+    /// The tag searches run only after BubblesLeft sets HasToCheckBubbles, not every frame. The flag
+    /// is cleared whether bubbles remain or not.
     /// </summary>
     private void Update()
     {
-        if (HashToWait)
+        if (HasToCheckBubbles)
         {
            
             // A level counts as cleared only when none of these six bubble tags exist. A new
@@ -265,8 +265,8 @@ public class StageUI : MonoBehaviour {
                     {
                         // Destroyed immediately so later tag searches can't find the old stage's
                         // bubbles.
-                        DestroyImmediate(Tempallinonestage);
-                        Tempallinonestage = Instantiate(Stages[AllInOneShotCurrentStage - 1]);
+                        DestroyImmediate(AllInOneShotStage);
+                        AllInOneShotStage = Instantiate(Stages[AllInOneShotCurrentStage - 1]);
                         CurrentStage.text = "Level : " + AllInOneShotCurrentStage.ToString("0") + "/25";
                         // The record is saved only when this run got further than
                         // GetAllInOneInfo("S"), and it is stored with the elapsed seconds.
@@ -303,7 +303,7 @@ public class StageUI : MonoBehaviour {
                     OnGameComplete();
                 }
             }
-            HashToWait = false;
+            HasToCheckBubbles = false;
         }
     }
     /// <summary>
@@ -471,8 +471,8 @@ public class StageUI : MonoBehaviour {
         GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().ContinueAfterWatchingAd();
         
         // Rebuilding from the prefab brings back bubbles that were popped before the loss.
-        DestroyImmediate(Tempallinonestage);
-        Tempallinonestage = Instantiate(Stages[AllInOneShotCurrentStage - 1]);
+        DestroyImmediate(AllInOneShotStage);
+        AllInOneShotStage = Instantiate(Stages[AllInOneShotCurrentStage - 1]);
         StartCoroutine("AllInOneShotTotalLevelTime");
 		//Resuming to the Orignal timer before pausing the rewarding intervel
         TimeOfLevel = templeveltime;
@@ -508,7 +508,7 @@ public class StageUI : MonoBehaviour {
     /// </summary>
     public void BubblesLeft()
     {
-        HashToWait = true;
+        HasToCheckBubbles = true;
     }
 
     /// <summary>
