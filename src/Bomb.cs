@@ -9,7 +9,7 @@ public class Bomb : MonoBehaviour
 {
     public GameObject[] Bubble;
     GameObject newBubble;
-    GameObject[] bigb;
+    GameObject[] bubbles;
     private StageUI _stageUI;
     private bool splitting;
 
@@ -45,46 +45,46 @@ public class Bomb : MonoBehaviour
 
             if (GameObject.FindGameObjectWithTag("BigBubble"))
             {
-                bigb = GameObject.FindGameObjectsWithTag("BigBubble");
+                bubbles = GameObject.FindGameObjectsWithTag("BigBubble");
 
-                foreach (GameObject _bigb in bigb)
+                foreach (GameObject _bubble in bubbles)
                 {
-                    Splitter(1, 4.5f, 2.5f, 4, _bigb.transform.position, 1.1f);
-                    Splitter(1, 4.5f, -2.5f, 4, _bigb.transform.position, -1.1f);
-                    Object.Destroy(_bigb);
+                    Splitter(1, 4.5f, 2.5f, 4, _bubble.transform.position, 1.1f);
+                    Splitter(1, 4.5f, -2.5f, 4, _bubble.transform.position, -1.1f);
+                    Object.Destroy(_bubble);
                 }
             }
             else if (GameObject.FindGameObjectWithTag("MediumBubble"))
             {
-                bigb = GameObject.FindGameObjectsWithTag("MediumBubble");
+                bubbles = GameObject.FindGameObjectsWithTag("MediumBubble");
 
-                foreach (GameObject _bigb in bigb)
+                foreach (GameObject _bubble in bubbles)
                 {
-                    Splitter(2, 3f, 2.5f, 4, _bigb.transform.position, 0.7f);
-                    Splitter(2, 3f, -2.5f, 4, _bigb.transform.position, -0.7f);
-                    Object.Destroy(_bigb);
+                    Splitter(2, 3f, 2.5f, 4, _bubble.transform.position, 0.7f);
+                    Splitter(2, 3f, -2.5f, 4, _bubble.transform.position, -0.7f);
+                    Object.Destroy(_bubble);
                 }
             }
             else if (GameObject.FindGameObjectWithTag("SmallBubble"))
             {
-                bigb = GameObject.FindGameObjectsWithTag("SmallBubble");
+                bubbles = GameObject.FindGameObjectsWithTag("SmallBubble");
 
-                foreach (GameObject _bigb in bigb)
+                foreach (GameObject _bubble in bubbles)
                 {
-                    Splitter(3, -0.6f, 2f, 4, _bigb.transform.position, 0.45f);
-                    Splitter(3, -0.6f, -2f, 4, _bigb.transform.position, -0.45f);
-                    Object.Destroy(_bigb);
+                    Splitter(3, -0.6f, 2f, 4, _bubble.transform.position, 0.45f);
+                    Splitter(3, -0.6f, -2f, 4, _bubble.transform.position, -0.45f);
+                    Object.Destroy(_bubble);
                 }
             }
             else if (GameObject.FindGameObjectWithTag("SmallMediumBubble"))
             {
-                bigb = GameObject.FindGameObjectsWithTag("SmallMediumBubble");
+                bubbles = GameObject.FindGameObjectsWithTag("SmallMediumBubble");
 
-                foreach (GameObject _bigb in bigb)
+                foreach (GameObject _bubble in bubbles)
                 {
-                    Splitter(4, -2.88f, 2f, 4, _bigb.transform.position, 0.25f);
-                    Splitter(4, -2.88f, -2f, 4, _bigb.transform.position, -0.25f);
-                    Object.Destroy(_bigb);
+                    Splitter(4, -2.88f, 2f, 4, _bubble.transform.position, 0.25f);
+                    Splitter(4, -2.88f, -2f, 4, _bubble.transform.position, -0.25f);
+                    Object.Destroy(_bubble);
                 }
             }
             // Gives destroyed objects time to leave the scene before the tag search runs again;
@@ -99,14 +99,13 @@ public class Bomb : MonoBehaviour
     /// bubbleawayfromeachother so the pair does not overlap; the index must be within the Bubble
     /// array.
     /// </summary>
-    void Splitter(int BubbleToSplit, float MaxHeight, float Xspeed, float Yspeed, Vector2 b, float bubbleawayfromeachother)
+    void Splitter(int BubbleToSplit, float MaxHeight, float Xspeed, float Yspeed, Vector2 BubblePosition, float bubbleawayfromeachother)
     {
-        GameObject _bubbleToSplit = Bubble[BubbleToSplit];
-        Vector3 NewPOs = new Vector2(b.x + bubbleawayfromeachother, b.y);
+        Vector3 NewPos = new Vector2(BubblePosition.x + bubbleawayfromeachother, BubblePosition.y);
 
         // This writes to the prefab's own transform, not the spawned copy.
-        Bubble[BubbleToSplit].transform.position = NewPOs;
-        newBubble = (GameObject)Instantiate(_bubbleToSplit, NewPOs, transform.rotation);
+        Bubble[BubbleToSplit].transform.position = NewPos;
+        newBubble = Instantiate(Bubble[BubbleToSplit], NewPos, transform.rotation);
         newBubble.GetComponent<BubblesMovement>().JumpHeight = MaxHeight;
         newBubble.GetComponent<BubblesMovement>().Xspeed = Xspeed;
         newBubble.GetComponent<BubblesMovement>().Yspeed = Yspeed;

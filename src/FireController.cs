@@ -162,14 +162,13 @@ public class FireController : MonoBehaviour
         Object.Destroy(gameObject);
     }
 
-    void Splitter(int BubbleToSplit, float MaxHeight, float Xspeed, float Yspeed, Vector2 b, float bubbleawayfromeachother)
+    void Splitter(int BubbleToSplit, float MaxHeight, float Xspeed, float Yspeed, Vector2 BubblePosition, float bubbleawayfromeachother)
     {
-        GameObject _bubbleToSplit = SplitBubble[BubbleToSplit];
-        Vector3 NewPOs = new Vector2(b.x + bubbleawayfromeachother, b.y);
+        Vector3 NewPos = new Vector2(BubblePosition.x + bubbleawayfromeachother, BubblePosition.y);
         // Moves the shot itself to each child position; the second call leaves it at the last
         // child.
-        transform.position = NewPOs;
-        newBubble = (GameObject)Instantiate(_bubbleToSplit, NewPOs, transform.rotation);
+        transform.position = NewPos;
+        newBubble = Instantiate(SplitBubble[BubbleToSplit], NewPos, transform.rotation);
         newBubble.GetComponent<BubblesMovement>().JumpHeight = MaxHeight;
         newBubble.GetComponent<BubblesMovement>().Xspeed = Xspeed;
         newBubble.GetComponent<BubblesMovement>().Yspeed = Yspeed;
