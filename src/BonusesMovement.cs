@@ -36,10 +36,10 @@ public class BonusesMovement : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D coll)
     {
-        ContactPoint2D Col = coll.contacts[0];
+        ContactPoint2D Contact = coll.contacts[0];
         // A downward normal means a ceiling hit: reflect downward, with at least speed 1 when the
         // stored vertical speed is near zero so the item cannot stall.
-        if (Col.normal.y < 0)
+        if (Contact.normal.y < 0)
         {
             if (Mathf.Abs(Vel_in.y) < 1)
             {
@@ -50,7 +50,7 @@ public class BonusesMovement : MonoBehaviour
                 GetComponent<Rigidbody2D>().velocity = new Vector2(GetComponent<Rigidbody2D>().velocity.x, -Mathf.Abs(Vel_in.y));
             }
         }
-        else if (Col.normal.y > 0)
+        else if (Contact.normal.y > 0)
         {
             float height = transform.position.y - JumpHeight;
             if (height > 0)
@@ -59,11 +59,11 @@ public class BonusesMovement : MonoBehaviour
             // height is clamped to zero or below and gravity.y is negative, so the root argument
             // is non-negative; with gravity -9.81, scale 1 and 2 units below JumpHeight, speed is
             // about 6.26.
-            float CurrentJumpHeight = Mathf.Sqrt(2 * height * Physics2D.gravity.y * GetComponent<Rigidbody2D>().gravityScale);
-            if (CurrentJumpHeight == 0)
-                CurrentJumpHeight = 1;
+            float JumpSpeed = Mathf.Sqrt(2 * height * Physics2D.gravity.y * GetComponent<Rigidbody2D>().gravityScale);
+            if (JumpSpeed == 0)
+                JumpSpeed = 1;
 
-            GetComponent<Rigidbody2D>().velocity = new Vector2(GetComponent<Rigidbody2D>().velocity.x, CurrentJumpHeight);
+            GetComponent<Rigidbody2D>().velocity = new Vector2(GetComponent<Rigidbody2D>().velocity.x, JumpSpeed);
         }
 
         Vel_in = GetComponent<Rigidbody2D>().velocity;

@@ -58,8 +58,8 @@ public class BubblesMovement : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D coll)
     {
-        ContactPoint2D Col = coll.contacts[0];
-        if (Col.normal.y < 0)
+        ContactPoint2D Contact = coll.contacts[0];
+        if (Contact.normal.y < 0)
         {
             // On a ceiling hit the bubble is sent downward; a near-zero vertical speed is replaced
             // by -1 so it does not stick.
@@ -72,7 +72,7 @@ public class BubblesMovement : MonoBehaviour
                 GetComponent<Rigidbody2D>().velocity = new Vector2(GetComponent<Rigidbody2D>().velocity.x, -Mathf.Abs(Vel_in.y));
             }
         }
-        else if (Col.normal.y > 0)
+        else if (Contact.normal.y > 0)
         {
             // Floor bounce speed is chosen so the apex lands at JumpHeight; already above it,
             // height is zero and the fallback speed of 1 is used.
@@ -80,26 +80,26 @@ public class BubblesMovement : MonoBehaviour
             if (height > 0)
                 height = 0;
 
-            float CurrentJumpHeight = Mathf.Sqrt(2 * height * Physics2D.gravity.y * GetComponent<Rigidbody2D>().gravityScale);
-            if (CurrentJumpHeight == 0)
-                CurrentJumpHeight = 1;
+            float JumpSpeed = Mathf.Sqrt(2 * height * Physics2D.gravity.y * GetComponent<Rigidbody2D>().gravityScale);
+            if (JumpSpeed == 0)
+                JumpSpeed = 1;
 
-            GetComponent<Rigidbody2D>().velocity = new Vector2(GetComponent<Rigidbody2D>().velocity.x, CurrentJumpHeight);
+            GetComponent<Rigidbody2D>().velocity = new Vector2(GetComponent<Rigidbody2D>().velocity.x, JumpSpeed);
         }
 
         Vel_in = GetComponent<Rigidbody2D>().velocity;
     }
 
     /// <summary>
-    /// Stores the current velocity before freezing so UnPausedCoroutine can restore it.
+    /// Stores the current velocity before freezing so UnPause can restore it.
     /// </summary>
-    public void PausedCoroutine()
+    public void Pause()
     {
         v = GetComponent<Rigidbody2D>().velocity;
         GetComponent<Rigidbody2D>().isKinematic = true;
     }
 
-    public void UnPausedCoroutine()
+    public void UnPause()
     {
         GetComponent<Rigidbody2D>().velocity = v;
         GetComponent<Rigidbody2D>().isKinematic = false;

@@ -65,7 +65,7 @@ public class TimerBonus : MonoBehaviour {
         BubblesMovement[] BubblesArray = (BubblesMovement[])FindObjectsOfType(typeof(BubblesMovement));
         foreach (BubblesMovement Bubble in BubblesArray)
         {
-            Bubble.PausedCoroutine();
+            Bubble.Pause();
         }
         // Layers 10 and 9 stop colliding during the freeze and are restored below.
         Physics2D.IgnoreLayerCollision(10, 9, true);
@@ -115,7 +115,7 @@ public class TimerBonus : MonoBehaviour {
         BubblesMovement[] BubblesArray2 = (BubblesMovement[])FindObjectsOfType(typeof(BubblesMovement));
         foreach (BubblesMovement Bubble in BubblesArray2)
         {
-            Bubble.UnPausedCoroutine();
+            Bubble.UnPause();
         }
         Physics2D.IgnoreLayerCollision(10, 9, false);
 
