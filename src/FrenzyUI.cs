@@ -298,7 +298,7 @@ public class FrenzyUI : MonoBehaviour
             {
                 // All remaining bubbles are cleared before the completion screen so nothing keeps
                 // moving behind it.
-                foreach (BubblesMovement bubble in (BubblesMovement[])GameObject.FindObjectsOfType(typeof(BubblesMovement)))
+                foreach (BubblesMovement bubble in GameObject.FindObjectsOfType(typeof(BubblesMovement)))
                 {
                     Object.Destroy(bubble.gameObject);
                 }

@@ -62,8 +62,7 @@ public class TimerBonus : MonoBehaviour {
         IsTimerOn = true;
         runsTimer = true;
 
-        BubblesMovement[] BubblesArray = (BubblesMovement[])FindObjectsOfType(typeof(BubblesMovement));
-        foreach (BubblesMovement Bubble in BubblesArray)
+        foreach (BubblesMovement Bubble in FindObjectsOfType(typeof(BubblesMovement)))
         {
             Bubble.Pause();
         }
@@ -112,8 +111,7 @@ public class TimerBonus : MonoBehaviour {
             _tempStageUi.Bubblekinematic = false;
         }
 
-        BubblesMovement[] BubblesArray2 = (BubblesMovement[])FindObjectsOfType(typeof(BubblesMovement));
-        foreach (BubblesMovement Bubble in BubblesArray2)
+        foreach (BubblesMovement Bubble in FindObjectsOfType(typeof(BubblesMovement)))
         {
             Bubble.UnPause();
         }
