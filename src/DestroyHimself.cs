@@ -11,10 +11,10 @@ public class DestroyHimself : MonoBehaviour
 
     void Awake()
     {
-        StartCoroutine("D");
+        StartCoroutine("Life");
     }
 
-    IEnumerator D()
+    IEnumerator Life()
     {
         yield return new WaitForSeconds(destroyafter);
         Destroy(gameObject);

@@ -15,11 +15,11 @@ public class DestroyOnHitWithShockFlame : MonoBehaviour
 
     void Awake()
     {
-        StartCoroutine("Expand");
+        StartCoroutine("Life");
         _stageui = (StageUI)FindObjectOfType(typeof(StageUI));
     }
 
-    IEnumerator Expand()
+    IEnumerator Life()
     {
         yield return new WaitForSeconds(1f);
         Object.Destroy(gameObject);
