@@ -60,7 +60,7 @@ public class FrenzyUI : MonoBehaviour
 
     void Start()
     {
-        if (GameManger.Instance.GetS())
+        if (GameManger.Instance.GetSound())
         {
             Sound.image.sprite = SoundOn;
         }
@@ -81,7 +81,7 @@ public class FrenzyUI : MonoBehaviour
             FireText.SetActive(true);
             Leftbtn.GetComponent<Image>().color = new Color32(128, 128, 128, 128);
             Rightbtn.GetComponent<Image>().color = new Color32(128, 128, 128, 128);
-            GameManger.Instance.SetShowtutorial(false);
+            GameManger.Instance.SetShowTutorial(false);
         }
     }
 
@@ -127,18 +127,18 @@ public class FrenzyUI : MonoBehaviour
 
     public void SoundOnOff()
     {
-        if (GameManger.Instance.GetS())
+        if (GameManger.Instance.GetSound())
         {
             Sound.image.sprite = SoundOff;
             // -80 dB on the mixer's MasterSound parameter is used as mute and -10 as the on level.
             MasterMusic.SetFloat("MasterSound", -80);
-            GameManger.Instance.SetS(false);
+            GameManger.Instance.SetSound(false);
         }
         else
         {
             Sound.image.sprite = SoundOn;
             MasterMusic.SetFloat("MasterSound", -10);
-            GameManger.Instance.SetS(true);
+            GameManger.Instance.SetSound(true);
         }
 
     }

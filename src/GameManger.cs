@@ -375,7 +375,7 @@ public class GameManger : MonoBehaviour
 	}
 
 	// function to set sound status true for on false for off
-	public void SetS(bool _sound)
+	public void SetSound(bool _sound)
 	{
 		// Make Instence of binary formater opject
 		BinaryFormatter bf = new BinaryFormatter();
@@ -403,7 +403,7 @@ public class GameManger : MonoBehaviour
 	}
 	
 	// function to get sound info
-	public bool GetS()
+	public bool GetSound()
 	{
 		// Make Instence of binary formater opject
 		BinaryFormatter bf = new BinaryFormatter();
@@ -471,7 +471,7 @@ public class GameManger : MonoBehaviour
 	/// <summary>
 	/// Writes the flag that decides whether the tutorial is shown.
 	/// </summary>
-	public void SetShowtutorial(bool showtutorial)
+	public void SetShowTutorial(bool showtutorial)
 	{
 		// Make Instence of binary formater opject
 		BinaryFormatter bf = new BinaryFormatter();

@@ -28,7 +28,7 @@ public class SoundManager : MonoBehaviour
 	void Start()
 	{
 		// -10 is the on level and -80 silences the mixer, as in SoundOnOff
-		MasterMusic.SetFloat("MasterSound", GameManger.Instance.GetS() ? -10f : -80f);
+		MasterMusic.SetFloat("MasterSound", GameManger.Instance.GetSound() ? -10f : -80f);
 		GetComponent<AudioSource>().Play();
 	}
 }

@@ -177,8 +177,8 @@ public class StageUI : MonoBehaviour {
         }
         LevelTimer.enabled = true;
 
-        // The button sprite follows GetS, the same flag that SoundOnOff toggles.
-        if (GameManger.Instance.GetS())
+        // The button sprite follows GetSound, the same flag that SoundOnOff toggles.
+        if (GameManger.Instance.GetSound())
         {
             Sound.image.sprite = SoundOn;
         }
@@ -201,7 +201,7 @@ public class StageUI : MonoBehaviour {
             FireText.SetActive(true);
             Leftbtn.GetComponent<Image>().color = new Color32(128,128,128,128);
             Rightbtn.GetComponent<Image>().color = new Color32(128, 128, 128, 128);
-            GameManger.Instance.SetShowtutorial(false);
+            GameManger.Instance.SetShowTutorial(false);
         }
     }
 
@@ -321,18 +321,18 @@ public class StageUI : MonoBehaviour {
     }
 
     public void SoundOnOff() {
-        if (GameManger.Instance.GetS())
+        if (GameManger.Instance.GetSound())
         {
             Sound.image.sprite = SoundOff;
             // -80 dB silences the mixer and -10 dB is the on level. "MasterSound" must be an
             // exposed parameter of MasterMusic.
             MasterMusic.SetFloat("MasterSound", -80f);
-            GameManger.Instance.SetS(false);
+            GameManger.Instance.SetSound(false);
         }
         else {
             Sound.image.sprite = SoundOn;
             MasterMusic.SetFloat("MasterSound", -10f);
-            GameManger.Instance.SetS(true);
+            GameManger.Instance.SetSound(true);
         }
     }
 

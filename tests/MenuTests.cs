@@ -85,7 +85,7 @@ public class MenuTests : Play
         The<MainMenu>().PlayFrenzy();
         Wait(0.04f);
         The<FrenzyUI>().SoundOnOff();
-        Assert.False(GameManger.Instance.GetS());
+        Assert.False(GameManger.Instance.GetSound());
         Assert.Equal("Sound Off", Find("Sound Button").GetComponent<Image>().sprite.name);
         Host.Reset();
         Scenes.Register();
@@ -97,7 +97,7 @@ public class MenuTests : Play
         Host.Load("Stage");
         Assert.Equal("Sound Off", Find("Sound Button").GetComponent<Image>().sprite.name);
         The<StageUI>().SoundOnOff();
-        Assert.True(GameManger.Instance.GetS());
+        Assert.True(GameManger.Instance.GetSound());
         Assert.Contains("AudioMixer.SetFloat MasterSound -10", Log.ToString());
     }
 

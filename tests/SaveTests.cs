@@ -15,7 +15,7 @@ public class SaveTests : Play
         Assert.Equal(1, game.GetAllInOneInfo("S"));
         Assert.Equal(0, game.GetAllInOneInfo("T"));
         Assert.Equal(0, game.GetFrenzyInfo());
-        Assert.True(game.GetS());
+        Assert.True(game.GetSound());
         Assert.Equal(0, game.GetClearedStages());
         Assert.True(game.GetShowTutorial());
     }
@@ -35,13 +35,13 @@ public class SaveTests : Play
         Assert.Equal(345, game.GetAllInOneInfo("T"));
         Assert.Equal(0, game.GetAllInOneInfo("s"));
         game.SetFrenzyStage(9);
-        game.SetS(false);
+        game.SetSound(false);
         game.SetClearedStages(4);
-        game.SetShowtutorial(false);
+        game.SetShowTutorial(false);
         UnityEngine.Host.Reset();
         game = GameManger.Instance;
         Assert.Equal(9, game.GetFrenzyInfo());
-        Assert.False(game.GetS());
+        Assert.False(game.GetSound());
         Assert.Equal(4, game.GetClearedStages());
         Assert.False(game.GetShowTutorial());
         Assert.Equal(12, game.GetAllInOneInfo("S"));
