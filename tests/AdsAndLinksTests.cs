@@ -20,7 +20,7 @@ public class AdsAndLinksTests : Play
         Assert.Equal(1, Count("InterstitialAd.Show"));
         // The shown interstitial goes once it is closed, and the scene keeps its one banner.
         Assert.Equal(0, Count("InterstitialAd.Destroy"));
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(1, Count("InterstitialAd closed"));
         Assert.Equal(1, Count("InterstitialAd.Destroy"));
         Assert.Equal(1, Count("BannerView YOUR_ADMOB_BANNER_AD_UNIT_ID Top"));
@@ -32,7 +32,7 @@ public class AdsAndLinksTests : Play
         Assert.Equal(2, Count("StartApp.showAd"));
         The<FrenzyUI>().OnGameOver();
         Assert.Equal(2, Count("InterstitialAd.Show"));
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(2, Count("InterstitialAd closed"));
         Assert.Equal(2, Count("InterstitialAd.Destroy"));
         // Each scene's banner goes with the scene.

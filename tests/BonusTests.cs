@@ -89,7 +89,7 @@ public class BonusTests : Play
         bool bounced = false;
         for (int i = 0; i < 200; i++)
         {
-            Wait(0.02f);
+            Wait(Host.Step);
             bounced |= bonus && bonus.GetComponent<Rigidbody2D>().velocity.y > 0 && bonus.transform.position.y < 0;
         }
         Assert.True(bounced);

@@ -49,7 +49,7 @@ public class FrenzyTests : Play
         ui.SetLevelValue(1);
         Assert.NotNull(Find("Game Complete Panel"));
         Assert.Equal(50, GameManger.Instance.GetFrenzyInfo());
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Empty(Bubbles());
     }
 

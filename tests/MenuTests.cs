@@ -32,12 +32,12 @@ public class MenuTests : Play
         GameManger.Instance.SetAllInOne(4, 37);
         GameManger.Instance.SetFrenzyStage(6);
         Host.Load("Main");
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal("Level : 4 Time : 37 s", TextOf("All In One Shot Record"));
         Assert.Equal("Level : 6", TextOf("Frenzy Record"));
         var menu = The<MainMenu>();
         menu.PlayStage(1);
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
         menu.PlayStage(0);
         Wait(0.04f);

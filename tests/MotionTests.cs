@@ -22,7 +22,7 @@ public class MotionTests : Play
         for (int i = 0; i < 400; i++)
         {
             float vy = bubble.GetComponent<Rigidbody2D>().velocity.y;
-            Wait(0.02f);
+            Wait(Host.Step);
             if (vy < 0 && bubble.GetComponent<Rigidbody2D>().velocity.y > 0)
             {
                 if (bounces++ > 0)

@@ -70,7 +70,7 @@ public abstract class Play : IDisposable
         {
             float low = System.Math.Min(-1, bubble.GetComponent<BubblesMovement>().JumpHeight - 0.3f);
             for (int i = 0; i < 300 && bubble && bubble.transform.position.y < low; i++)
-                Wait(0.02f);
+                Wait(Host.Step);
             if (!bubble)
                 return;
             FireFrom(bubble.transform.position.x + bubble.GetComponent<Rigidbody2D>().velocity.x * (bubble.transform.position.y + 4) / 12);
@@ -80,10 +80,10 @@ public abstract class Play : IDisposable
     protected static void FireFrom(float x)
     {
         var player = The<Player>();
-        player.transform.position = new Vector3(System.Math.Clamp(x, -8.5f, 8.5f), -4, 0);
+        player.transform.position = new Vector3(System.Math.Clamp(x, -player.Limit, player.Limit), -4, 0);
         player.Fire();
         for (int i = 0; i < 60 && GameObject.FindGameObjectWithTag("Fire"); i++)
-            Wait(0.02f);
+            Wait(Host.Step);
     }
 
     // Breaks the stage's brick and returns the bonus it drops.
@@ -104,7 +104,7 @@ public abstract class Play : IDisposable
         for (int i = 0; i < 100 && bonus.GetComponent<SpriteRenderer>().enabled && bonus.GetComponent<SpriteRenderer>().sortingOrder == 0; i++)
         {
             player.transform.position = new Vector3(bonus.transform.position.x, -4, 0);
-            Wait(0.02f);
+            Wait(Host.Step);
         }
     }
 
@@ -118,7 +118,7 @@ public abstract class Play : IDisposable
         for (int shots = 0; shots < 200 && Find("Play Panel") && TextOf("Current Stage") == stage; shots++)
         {
             Shoot(Bubbles().FirstOrDefault());
-            Wait(0.02f);
+            Wait(Host.Step);
         }
         body.enabled = true;
         Wait(0.04f);
@@ -132,7 +132,7 @@ public abstract class Play : IDisposable
         {
             var bubble = Bubbles().OrderBy(b => b.transform.position.y).First();
             player.transform.position = new Vector3(bubble.transform.position.x, -4, 0);
-            Wait(0.02f);
+            Wait(Host.Step);
         }
     }
 }

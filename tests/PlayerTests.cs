@@ -13,7 +13,7 @@ public class PlayerTests : Play
         Assert.Equal(-2.5f, player.transform.position.x, 1);
         player.MoveRight();
         Wait(5);
-        Assert.InRange(player.transform.position.x, 8, 8.5f);
+        Assert.InRange(player.transform.position.x, 8, player.Limit);
         player.StopMoving();
         player.Fire();
         var shot = GameObject.FindGameObjectWithTag("Fire");

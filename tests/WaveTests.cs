@@ -14,7 +14,7 @@ public class WaveTests : Play
         GameManger.StageToPlay = stage;
         Host.Load("Stage");
         Assert.Empty(GameObject.FindGameObjectsWithTag(tag));
-        Wait(0.02f);
+        Wait(Host.Step);
         Assert.Equal(wave, GameObject.FindGameObjectsWithTag(tag).Length);
         Wait(0.2f);
         Assert.Equal(2 * wave, GameObject.FindGameObjectsWithTag(tag).Length);
