@@ -71,12 +71,12 @@ public class TimerBonus : MonoBehaviour {
 
         if (SceneManager.GetActiveScene().name.Equals("Frenzy"))
         {
-            FrenzyUI _frenzyuitemp = (FrenzyUI)FindObjectOfType(typeof(FrenzyUI));
-            _frenzyuitemp.TimerText.enabled = true;
+            FrenzyUI _frenzyUI = (FrenzyUI)FindObjectOfType(typeof(FrenzyUI));
+            _frenzyUI.TimerText.enabled = true;
             while (_timer > 0)
             {
                 // Shows and then decrements, so 10 displays 10 down to 1.
-                _frenzyuitemp.TimerText.text = (_timer--).ToString("0");
+                _frenzyUI.TimerText.text = (_timer--).ToString("0");
                 yield return new WaitForSeconds(1f);
                 // Ends the freeze early once no bubbles remain.
                 if (FindObjectOfType(typeof(BubblesMovement)) == null)
@@ -85,18 +85,18 @@ public class TimerBonus : MonoBehaviour {
                     _timer = 0;
                 }
             }
-            _frenzyuitemp.TimerText.enabled = false;
+            _frenzyUI.TimerText.enabled = false;
             SpawnManager.Instance.Bubblekinematic = false;
         }
         else
         {
-            StageUI _tempStageUi = (StageUI)FindObjectOfType(typeof(StageUI));
+            StageUI _stageUI = (StageUI)FindObjectOfType(typeof(StageUI));
             // The level countdown is paused by name and restarted after the freeze.
-            _tempStageUi.StopCoroutine("LevelTime");
-            _tempStageUi.TimeBonus.enabled = true;
+            _stageUI.StopCoroutine("LevelTime");
+            _stageUI.TimeBonus.enabled = true;
             while (_timer > 0)
             {
-                _tempStageUi.TimeBonus.text = (_timer--).ToString("0");
+                _stageUI.TimeBonus.text = (_timer--).ToString("0");
                 yield return new WaitForSeconds(1f);
                 if (FindObjectOfType(typeof(BubblesMovement)) == null)
                 {
@@ -106,9 +106,9 @@ public class TimerBonus : MonoBehaviour {
             }
             // The all-stages run counts its time up and has no countdown to restart.
             if (GameManger.AllInOneShot == false)
-                _tempStageUi.StartCoroutine("LevelTime");
-            _tempStageUi.TimeBonus.enabled = false;
-            _tempStageUi.Bubblekinematic = false;
+                _stageUI.StartCoroutine("LevelTime");
+            _stageUI.TimeBonus.enabled = false;
+            _stageUI.Bubblekinematic = false;
         }
 
         foreach (BubblesMovement Bubble in FindObjectsOfType(typeof(BubblesMovement)))
