@@ -3,7 +3,7 @@ using UnityEngine;
 public class LevelTimer : MonoBehaviour
 {
 	// static instence of stage rules
-	private StageUI stageUI;
+	private StageUI _stageUI;
 	
 	// Wait Time
 	public int _LevelTime = 100;
@@ -14,10 +14,10 @@ public class LevelTimer : MonoBehaviour
 	void Awake()
 	{
 		// find instence of StageUI Class
-		stageUI = (StageUI)FindObjectOfType(typeof(StageUI));
+		_stageUI = (StageUI)FindObjectOfType(typeof(StageUI));
 		
 		// enabling timer count down
-		stageUI.LevelTimer.enabled = true;
+		_stageUI.LevelTimer.enabled = true;
 	}
 	
 	void Start ()
